@@ -179,6 +179,8 @@ namespace Jaltetor.TechWriter {
                 throw new ArgumentNullException( "outputs" );
             }
             mOutputs = outputs;
+            // The name proposed before any outputs were bound is proposed again, now unique.
+            mItemList_SelectedIndexChanged( this, EventArgs.Empty );
         }
         /// <summary>
         /// When implemented by a derived class, gets a value indicating whether the current configuration of the page is valid.

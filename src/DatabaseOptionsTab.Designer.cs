@@ -449,6 +449,7 @@ namespace Jaltetor.TechWriter
             this.mIncludeTableViews.TabIndex = 6;
             this.mIncludeTableViews.Text = "Include related views";
             this.mIncludeTableViews.UseVisualStyleBackColor = true;
+            this.mIncludeTableViews.Click += OnOptionClick;
             // 
             // mIncludeViewTables
             // 
@@ -459,6 +460,7 @@ namespace Jaltetor.TechWriter
             this.mIncludeViewTables.TabIndex = 4;
             this.mIncludeViewTables.Text = "Include referenced tables";
             this.mIncludeViewTables.UseVisualStyleBackColor = true;
+            this.mIncludeViewTables.Click += OnOptionClick;
             // 
             // DatabaseOptionsTab
             // 

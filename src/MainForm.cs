@@ -223,7 +223,7 @@ namespace Jaltetor.TechWriter
         {
             get
             {
-                return "STORE_CODE_PLACEHOLDER";
+                return ProductConfiguration.StoreCode;
             }
         }
         #endregion
