@@ -65,14 +65,14 @@ namespace Jaltetor.TechWriter.Database
 
 		protected override List<object[]> Read(DbConnection connection, Query query, string item)
 		{
-			List<object[]> rows = Run(connection, Queries[query], Parameter, item, "R", "C", "USER NAME", "UNIQUE", "VIEW", "TABLE", "PROCEDURE");
+			List<object[]> rows = Run(connection, Queries[query], ParameterName, item, "R", "C", "USER NAME", "UNIQUE", "VIEW", "TABLE", "PROCEDURE");
 			if (query == Query.Procedures)
 			{
 				// A procedure's text is kept a line a row.
 				foreach (object[] row in rows)
 				{
 					string text = "";
-					foreach (object[] line in Run(connection, SourceQuery, Parameter, Text(row[0]), null, null, null, null, null, null, "PROCEDURE"))
+					foreach (object[] line in Run(connection, SourceQuery, ParameterName, Text(row[0]), null, null, null, null, null, null, "PROCEDURE"))
 					{
 						text += Text(line[0]) + "\n";
 					}
@@ -82,7 +82,7 @@ namespace Jaltetor.TechWriter.Database
 			return rows;
 		}
 
-		private static string Parameter(int i)
+		private static string ParameterName(int i)
 		{
 			return ":p" + i;
 		}
