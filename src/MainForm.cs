@@ -187,6 +187,9 @@ namespace Jaltetor.TechWriter
 
             mOriginalSpinnerTop = mSpinner.Top;
             mOriginalStatusTop = mStatus.Top;
+            // Subscribed once the original layout is known: layout during InitializeComponent
+            // would otherwise move the button from positions not yet recorded.
+            this.mMainTabs.Resize += new System.EventHandler(this.MainTabs_Resize);
 
             mProgramTitle = Text;
 
@@ -1464,7 +1467,6 @@ namespace Jaltetor.TechWriter
             this.mMainTabs.SelectedIndex = 0;
             this.mMainTabs.Size = new System.Drawing.Size(753, 443);
             this.mMainTabs.TabIndex = 0;
-            this.mMainTabs.Resize += new System.EventHandler(this.MainTabs_Resize);
             this.mMainTabs.SelectedIndexChanged += new System.EventHandler(this.mMainTabs_SelectedIndexChanged);
             // 
             // mSourcePage

@@ -79,7 +79,7 @@ namespace Jaltetor.TechWriter
 			if (mTryButton.Text == "Cancel")
 			{
 				Close();
-				Application.Exit();
+				Environment.Exit(0);
 			}
 			else
 			{
@@ -105,7 +105,7 @@ namespace Jaltetor.TechWriter
 		private void mExit_Click(object sender, System.EventArgs e)
 		{
 			Close();
-			Application.Exit();
+			Environment.Exit(0);
 		}
 
 		#region Dispose

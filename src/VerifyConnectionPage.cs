@@ -46,9 +46,9 @@ namespace Jaltetor.TechWriter
 			return mLoaded;
 		}
 
-		private void VerifyConnectionPage_VisibleChanged(object sender, EventArgs e)
+		private void VerifyConnectionPage_ParentChanged(object sender, EventArgs e)
 		{
-			if (Visible && mSource != null)
+			if (Parent != null && mSource != null)
 			{
 				LoadSource();
 			}
@@ -134,7 +134,7 @@ namespace Jaltetor.TechWriter
 			this.Name = "VerifyConnectionPage";
 			this.Size = new Size(446, 221);
 			this.Summary = "The connection is tested and the items found are listed.";
-			this.VisibleChanged += new EventHandler(this.VerifyConnectionPage_VisibleChanged);
+			this.ParentChanged += new EventHandler(this.VerifyConnectionPage_ParentChanged);
 			this.ResumeLayout(false);
 		}
 

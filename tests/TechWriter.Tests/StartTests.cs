@@ -27,9 +27,9 @@ namespace Jaltetor.TechWriter.Tests
 		}
 
 		[Theory]
-		[InlineData(0, "There are 15 days left in your trial.", "Try")]
-		[InlineData(20, "Your trial period has expired.", "Try")]
-		[InlineData(31, "Your trial period has expired.", "Cancel")]
+		[InlineData(0, "There are 15 days left in your trial. [Try]", "Try")]
+		[InlineData(20, "Your trial period has expired. [Try]", "Try")]
+		[InlineData(31, "Your trial period has expired. [Cancel]", "(close)")]
 		public void TrialRulesSetTheSplash(double daysAgo, string label, string button)
 		{
 			TestHost.SetFirstUse(daysAgo);

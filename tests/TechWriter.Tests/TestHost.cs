@@ -174,12 +174,24 @@ namespace Jaltetor.TechWriter.Tests
 				{
 					text += " | " + control.Text;
 				}
+				else if (control is Button && control.Visible)
+				{
+					text += " [" + control.Text.Replace("&", "") + "]";
+				}
 			}
 			return text;
 		}
 
+		/// <summary>
+		/// Presses the button with the answer's text; the answer "(close)" closes the window.
+		/// </summary>
 		private static void Press(Form form, string answer)
 		{
+			if (answer == "(close)")
+			{
+				form.Close();
+				return;
+			}
 			foreach (Control control in Controls(form))
 			{
 				if (control is Button && control.Visible && control.Text.Replace("&", "") == answer)
