@@ -50,13 +50,14 @@ namespace StandIn
 		}
 
 		/// <summary>
-		/// The folder of the SQL Server and Oracle scripts: stubs/databases above this assembly.
+		/// The folder of the SQL Server and Oracle scripts: stubs/databases above the running
+		/// program.
 		/// </summary>
 		public static string DatabaseFolder
 		{
 			get
 			{
-				string folder = Path.GetDirectoryName(typeof(StandInFactory).Assembly.Location);
+				string folder = AppDomain.CurrentDomain.BaseDirectory;
 				while (folder != null && !Directory.Exists(Path.Combine(folder, "stubs/databases")))
 				{
 					folder = Path.GetDirectoryName(folder);

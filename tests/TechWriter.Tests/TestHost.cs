@@ -69,14 +69,33 @@ namespace Jaltetor.TechWriter.Tests
 			}
 		}
 
+		private static readonly System.Collections.Concurrent.BlockingCollection<Action> UIWork = new System.Collections.Concurrent.BlockingCollection<Action>();
+
 		/// <summary>
-		/// Runs the code on a thread of its own, as the program's UI thread, and returns what it
-		/// threw.
+		/// Runs the code on the one thread that serves as the program's UI thread, as its message
+		/// loop would, and throws what it threw.
 		/// </summary>
 		public static void RunUI(Action code)
 		{
+			lock (UIWork)
+			{
+				if (UIThread == null)
+				{
+					UIThread = new Thread(delegate()
+					{
+						foreach (Action work in UIWork.GetConsumingEnumerable())
+						{
+							work();
+						}
+					});
+					UIThread.IsBackground = true;
+					UIThread.SetApartmentState(ApartmentState.STA);
+					UIThread.Start();
+				}
+			}
 			Exception error = null;
-			Thread thread = new Thread(delegate()
+			ManualResetEvent done = new ManualResetEvent(false);
+			UIWork.Add(delegate()
 			{
 				try
 				{
@@ -86,10 +105,9 @@ namespace Jaltetor.TechWriter.Tests
 				{
 					error = e;
 				}
+				done.Set();
 			});
-			thread.SetApartmentState(ApartmentState.STA);
-			thread.Start();
-			if (!thread.Join(TimeSpan.FromSeconds(120)))
+			if (!done.WaitOne(TimeSpan.FromSeconds(120)))
 			{
 				throw new TimeoutException("The UI code did not finish.");
 			}
@@ -98,6 +116,8 @@ namespace Jaltetor.TechWriter.Tests
 				throw new Exception(error.Message, error);
 			}
 		}
+
+		private static Thread UIThread;
 	}
 
 	/// <summary>

@@ -1,0 +1,109 @@
+using System.IO;
+using System.Windows.Forms;
+using Jaltetor.TechWriter.Common;
+using Jaltetor.TechWriter.Database;
+using Xunit;
+
+namespace Jaltetor.TechWriter.Tests
+{
+	public class ProjectTests
+	{
+		public static DatabaseProject SampleProject()
+		{
+			DatabaseProject project = (DatabaseProject)ProductConfiguration.NewProject();
+			SqlServerSource source = (SqlServerSource)ProductConfiguration.CreateSource("SqlServer");
+			source.Name = "Sales";
+			source.ServerName = "localhost";
+			source.DatabaseName = "Sales";
+			project.Sources.Add(source);
+			return project;
+		}
+
+		[Fact]
+		public void SaveAndOpenKeepTheProject()
+		{
+			DatabaseProject project = SampleProject();
+			project.IncludeIndexes = false;
+			project.Outputs.Add(Output.Create(OutputType.Pdf, "PDF File"));
+			project.Outputs[0].FileName = "sales";
+			project.Annotations.Add(new Annotation("Table", "Orders", "All orders, \"quoted\"."));
+			project.Sources[0].Annotations.Add(new Annotation("Column", "Orders.Total", "Sum"));
+			project.IsDirty = true;
+			string file = Path.Combine(TestHost.NewFolder(), "Sales project.dbwriter");
+
+			project.Save(file);
+			DatabaseProject opened = DatabaseProject.Open(file);
+
+			Assert.False(project.IsDirty);
+			Assert.Equal("Sales project", opened.Name);
+			Assert.Equal(7, opened.Version);
+			Assert.False(opened.IncludeIndexes);
+			Assert.True(opened.IncludeForeignKeys);
+			SqlServerSource source = Assert.IsType<SqlServerSource>(Assert.Single(opened.Sources));
+			Assert.Equal("localhost", source.ServerName);
+			Assert.True(source.IntegratedSecurity);
+			Assert.Equal("Sum", Annotation.Find(source.Annotations, "Column", "Orders.Total").Text);
+			Assert.Equal("All orders, \"quoted\".", Annotation.Find(opened.Annotations, "Table", "Orders").Text);
+			Assert.Equal("sales", Assert.IsType<PdfOutput>(Assert.Single(opened.Outputs)).FileName);
+			Assert.Equal(Path.Combine(Path.GetDirectoryName(file), "Output"), opened.OutputPath);
+		}
+
+		[Fact]
+		public void OpenRefusesWhatIsNotAProject()
+		{
+			string folder = TestHost.NewFolder();
+			File.WriteAllText(Path.Combine(folder, "text.dbwriter"), "not a project");
+			File.WriteAllText(Path.Combine(folder, "other.dbwriter"), "<Other/>");
+			File.WriteAllText(Path.Combine(folder, "broken.dbwriter"), "<DatabaseProject Version=\"x\"/>");
+
+			Assert.Null(DatabaseProject.Open(Path.Combine(folder, "text.dbwriter")));
+			Assert.Null(DatabaseProject.Open(Path.Combine(folder, "other.dbwriter")));
+			Assert.Null(DatabaseProject.Open(Path.Combine(folder, "broken.dbwriter")));
+			Assert.Throws<FileNotFoundException>(() => DatabaseProject.Open(Path.Combine(folder, "missing.dbwriter")));
+		}
+
+		[Fact]
+		public void MainFormOpensAProjectAndMarksChanges()
+		{
+			DatabaseProject project = SampleProject();
+			project.Version = 8;
+			string file = Path.Combine(TestHost.NewFolder(), "Newer.dbwriter");
+			project.Save(file);
+			TestHost.RunUI(delegate
+			{
+				using (DialogDriver dialogs = new DialogDriver("Try", "OK"))
+				using (MainForm window = new MainForm(file))
+				{
+					Assert.Contains("created with a newer version", dialogs.All);
+					Assert.Equal("Newer - TechWriter for Databases (TRIAL)", window.Text);
+					window.UpdateProject();
+					Assert.Equal("Newer* - TechWriter for Databases (TRIAL)", window.Text);
+					Assert.Equal(file, Properties.Settings.Default.RecentProject0);
+					TabControl tabs = (TabControl)window.Controls.Find("mMainTabs", true)[0];
+					Assert.Equal(5, tabs.TabPages.Count);
+				}
+			});
+		}
+
+		[Theory]
+		[InlineData("not a project", "The project file appears to be corrupted.")]
+		[InlineData(null, "Unable to open the project.")]
+		public void MainFormSaysWhyAProjectDoesNotOpen(string content, string message)
+		{
+			string file = Path.Combine(TestHost.NewFolder(), "Bad.dbwriter");
+			if (content != null)
+			{
+				File.WriteAllText(file, content);
+			}
+			TestHost.RunUI(delegate
+			{
+				using (DialogDriver dialogs = new DialogDriver("Try", "OK"))
+				using (MainForm window = new MainForm(file))
+				{
+					Assert.Contains(message, dialogs.Seen[1]);
+					Assert.Equal("TechWriter for Databases (TRIAL)", window.Text);
+				}
+			});
+		}
+	}
+}
