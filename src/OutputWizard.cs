@@ -10,15 +10,26 @@ namespace Jaltetor.TechWriter
 	public class OutputWizard : WizardDialog
 	{
 		private AddOutputPage mAddOutputPage;
+		private ISettings mSettings;
 
 		public OutputWizard(ISettings settings)
 		{
+			mSettings = settings;
 			mAddOutputPage = new AddOutputPage();
-			mAddOutputPage.Bind(settings.Outputs);
 			Pages = new List<WizardPageBase>();
 			Pages.Add(mAddOutputPage);
 			CurrentPageIndex = 0;
 			Text = "Add New Output";
+		}
+
+		/// <summary>
+		/// Binds the outputs once the page's list can tell its selection, so that the name it
+		/// proposes is checked against them.
+		/// </summary>
+		protected override void OnLoad(System.EventArgs e)
+		{
+			base.OnLoad(e);
+			mAddOutputPage.Bind(mSettings.Outputs);
 		}
 
 		/// <summary>
