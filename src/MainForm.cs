@@ -364,6 +364,8 @@ namespace Jaltetor.TechWriter
                     if (source.GetMismatchedAnnotations().Count > 0)
                     {
                         mMainTabs.SelectedTab = mAnnotatePage;
+                        // Selecting the tab binds it only once the window exists (Mono).
+                        mAnnotateTab.Bind(mProject);
                         mAnnotateTab.ShowMismatches();
                         MessageBox.Show("Your project contains one or more mismatched annotations. Please review these mismatches and remove or reassign them.",
                             "Mismatched annotations found", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);

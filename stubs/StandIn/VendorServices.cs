@@ -34,6 +34,11 @@ namespace StandIn
 			new Thread(Serve) { IsBackground = true }.Start();
 		}
 
+		public string BaseUrl
+		{
+			get { return mBaseUrl; }
+		}
+
 		public string CrashLog
 		{
 			get { return Path.Combine(mFolder, "crash-reports.log"); }
