@@ -32,6 +32,7 @@ namespace Jaltetor.TechWriter
 		private int mOriginalListHeight;
 		private int mOriginalGroupWidth;
 		private int mOriginalGroupHeight;
+		private int mOriginalButtonTop;
 
 		public OutputTab()
 		{
@@ -43,6 +44,8 @@ namespace Jaltetor.TechWriter
 			mOriginalListHeight = mOutputs.Height;
 			mOriginalGroupWidth = mGroupBox.Width;
 			mOriginalGroupHeight = mGroupBox.Height;
+			mOriginalButtonTop = mAddButton.Top;
+			Resize += new EventHandler(OutputTab_Resize);
 		}
 
 		public void Bind(ISettings project)
@@ -171,6 +174,8 @@ namespace Jaltetor.TechWriter
 			mFolder.Width = mOriginalFolderWidth + cx;
 			mBrowseButton.Left = mOriginalBrowseLeft + cx;
 			mOutputs.Height = mOriginalListHeight + cy;
+			mAddButton.Top = mOriginalButtonTop + cy;
+			mRemoveButton.Top = mOriginalButtonTop + cy;
 			mGroupBox.Width = mOriginalGroupWidth + cx;
 			mGroupBox.Height = mOriginalGroupHeight + cy;
 		}
@@ -233,7 +238,6 @@ namespace Jaltetor.TechWriter
 			// mAddButton
 			// 
 			this.mAddButton.Location = new Point(6, 367);
-			this.mAddButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
 			this.mAddButton.Name = "mAddButton";
 			this.mAddButton.Size = new Size(75, 23);
 			this.mAddButton.TabIndex = 3;
@@ -243,7 +247,6 @@ namespace Jaltetor.TechWriter
 			// mRemoveButton
 			// 
 			this.mRemoveButton.Location = new Point(87, 367);
-			this.mRemoveButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
 			this.mRemoveButton.Name = "mRemoveButton";
 			this.mRemoveButton.Size = new Size(75, 23);
 			this.mRemoveButton.TabIndex = 4;
@@ -269,7 +272,6 @@ namespace Jaltetor.TechWriter
 			this.Controls.Add(this.mFolderLabel);
 			this.Name = "OutputTab";
 			this.Size = new Size(739, 405);
-			this.Resize += new EventHandler(this.OutputTab_Resize);
 			this.ResumeLayout(false);
 			this.PerformLayout();
 		}

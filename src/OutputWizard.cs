@@ -33,11 +33,16 @@ namespace Jaltetor.TechWriter
 		}
 
 		/// <summary>
-		/// A new output of the chosen type and name.
+		/// A new output of the chosen type and name, whose file is named after the project.
 		/// </summary>
 		public Output Output
 		{
-			get { return Output.Create(mAddOutputPage.ItemType, mAddOutputPage.ItemName); }
+			get
+			{
+				Output output = Output.Create(mAddOutputPage.ItemType, mAddOutputPage.ItemName);
+				output.FileName = mSettings.Name;
+				return output;
+			}
 		}
 	}
 }

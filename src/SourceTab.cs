@@ -34,6 +34,7 @@ namespace Jaltetor.TechWriter
 			mOriginalListWidth = mSources.Width;
 			mOriginalListHeight = mSources.Height;
 			mOriginalButtonLeft = mAddButton.Left;
+			Resize += new EventHandler(SourceTab_Resize);
 		}
 
 		public void Bind(ISettings project)
@@ -180,7 +181,6 @@ namespace Jaltetor.TechWriter
 			this.Controls.Add(this.mSourceLabel);
 			this.Name = "SourceTab";
 			this.Size = new Size(729, 395);
-			this.Resize += new EventHandler(this.SourceTab_Resize);
 			this.ResumeLayout(false);
 			this.PerformLayout();
 		}

@@ -293,31 +293,31 @@ namespace Jaltetor.TechWriter.Database
 				throw new InvalidOperationException("Your trial period for this product has expired. The documentation was not built.");
 			}
 
+			List<string> files = new List<string>();
 			foreach (Output output in mOutputs)
 			{
 				if (outputName != null && output.Name != outputName)
 				{
 					continue;
 				}
-				string file;
 				try
 				{
-					file = output.Build(OutputPath, Name ?? "(Untitled)", Document);
+					files.Add(output.Build(OutputPath, Name ?? "(Untitled)", Document));
 				}
 				catch (IOException e)
 				{
 					throw new InvalidOperationException(string.Format("Unable to build {0}: {1}", output.Name, e.Message), e);
 				}
-				if (view)
+			}
+			foreach (string file in view ? files : new List<string>())
+			{
+				try
 				{
-					try
-					{
-						Process.Start(file);
-					}
-					catch (Exception e) when (e is Win32Exception || e is FileNotFoundException || e is InvalidOperationException)
-					{
-						throw new InvalidOperationException(string.Format("{0} was built, but it could not be opened: {1}", file, e.Message), e);
-					}
+					Process.Start(file);
+				}
+				catch (Exception e) when (e is Win32Exception || e is FileNotFoundException || e is InvalidOperationException)
+				{
+					throw new InvalidOperationException(string.Format("{0} was built, but it could not be opened: {1}", file, e.Message), e);
 				}
 			}
 		}
