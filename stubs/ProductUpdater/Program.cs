@@ -1,6 +1,8 @@
 // Stand-in for the vendor's updater program: downloads the update it is given, then starts the
 // program again, through the stand-in launcher when TECHWRITER_STANDIN names it (as stubs/start
-// does), with /update:success or /update:failed, /updatedby:<its own path> and the project.
+// does; the program is then TECHWRITER_PROGRAM, since under the launcher the program names the
+// launcher as its executable), with /update:success or /update:failed, /updatedby:<its own path>
+// and the project.
 // Usage: ProductUpdater.exe download-url path/TechWriter.exe [project]
 using System;
 using System.Diagnostics;
@@ -36,7 +38,7 @@ namespace ProductUpdater
 			string launcher = Environment.GetEnvironmentVariable("TECHWRITER_STANDIN");
 			if (launcher != null && launcher.Length > 0)
 			{
-				arguments = "\"" + program + "\" " + arguments;
+				arguments = "\"" + (Environment.GetEnvironmentVariable("TECHWRITER_PROGRAM") ?? program) + "\" " + arguments;
 				program = launcher;
 			}
 			ProcessStartInfo info = new ProcessStartInfo(program, arguments);

@@ -26,6 +26,8 @@ namespace StandIn
 			}
 
 			string program = Path.GetFullPath(args[0]);
+			// The program sees the launcher as its executable; the updater stand-in restarts this.
+			Environment.SetEnvironmentVariable("TECHWRITER_PROGRAM", program);
 			AppDomainSetup setup = new AppDomainSetup();
 			setup.ApplicationBase = Path.GetDirectoryName(program);
 			setup.ConfigurationFile = program + ".config";
