@@ -49,6 +49,9 @@ namespace Jaltetor.TechWriter
             this.mOriginalRemoveButtonLeft = this.mRemoveButton.Left;
             this.mOriginalEditButtonTop = this.mEditButton.Top;
             this.mOriginalEditButtonLeft = this.mEditButton.Left;
+            // Subscribed once the original layout is known: scaling during InitializeComponent
+            // would otherwise move the controls from positions not yet recorded.
+            this.Resize += new EventHandler(this.AnnotationGrid_Resize);
         }
 
         protected override void Dispose(bool disposing)
@@ -177,7 +180,6 @@ namespace Jaltetor.TechWriter
             this.Controls.Add(this.mGrid);
             this.Name = "AnnotationGrid";
             this.Size = new Size(393, 267);
-            this.Resize += new EventHandler(this.AnnotationGrid_Resize);
             ((ISupportInitialize)(this.mGrid)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
