@@ -66,7 +66,7 @@ namespace Jaltetor.TechWriter
 		{
 			get
 			{
-				foreach (Source source in mSource == null ? mProject.Sources : new List<Source>(new Source[] { mSource }))
+				foreach (Source source in Sources)
 				{
 					KeyValuePair<SourceItem, SourceItem> item;
 					if (source.GetDescribableItems().TryGetValue(Type + ":" + Item, out item))
@@ -76,6 +76,14 @@ namespace Jaltetor.TechWriter
 				}
 				return "";
 			}
+		}
+
+		/// <summary>
+		/// The annotation's source, or every source for a project annotation.
+		/// </summary>
+		private List<Source> Sources
+		{
+			get { return mSource == null ? mProject.Sources : new List<Source>(new Source[] { mSource }); }
 		}
 
 		public string Text
@@ -110,7 +118,7 @@ namespace Jaltetor.TechWriter
 		{
 			List<DescribablePair> pairs = new List<DescribablePair>();
 			List<string> names = new List<string>();
-			foreach (Source source in mSource == null ? mProject.Sources : new List<Source>(new Source[] { mSource }))
+			foreach (Source source in Sources)
 			{
 				foreach (KeyValuePair<string, KeyValuePair<SourceItem, SourceItem>> entry in source.GetDescribableItems())
 				{
