@@ -29,15 +29,13 @@ namespace Jaltetor.TechWriter.Common
 	/// </summary>
 	public class TechWriterLicense : License
 	{
-		private string mProductCode;
 		private LicenseType mLicenseType;
 		private DateTime mFirstUse;
 		private string mUserName;
 		private string mKey;
 
-		internal TechWriterLicense(string productCode, DateTime firstUse)
+		internal TechWriterLicense(DateTime firstUse)
 		{
-			mProductCode = productCode;
 			mFirstUse = firstUse;
 			mLicenseType = LicenseType.Trial;
 		}
@@ -132,7 +130,7 @@ namespace Jaltetor.TechWriter.Common
 					registry.SetValue("FirstUse", firstUse.ToString("o", CultureInfo.InvariantCulture));
 				}
 
-				TechWriterLicense license = new TechWriterLicense(product.ProductCode, firstUse);
+				TechWriterLicense license = new TechWriterLicense(firstUse);
 				string key = registry.GetValue("LicenseKey") as string;
 				string userName = registry.GetValue("UserName") as string;
 				if (key != null && Register(product.ProductCode, key, userName))
