@@ -646,6 +646,10 @@ namespace Jaltetor.TechWriter
                 if (diaRS == DialogResult.Yes)
                 {
                     SaveProject();
+                    if (mProject.IsDirty)
+                    {
+                        return false;
+                    }
                 }
             }
             mProject = null;
@@ -798,6 +802,10 @@ namespace Jaltetor.TechWriter
                 mSaveProjectAsItem.Enabled = false;
                 mSaveProjectItem.Enabled = false;
                 mCloseProjectItem.Enabled = false;
+                mBuildMenu.Enabled = false;
+                mBarBuild.Enabled = false;
+                mImportItem.Enabled = false;
+                mExportItem.Enabled = false;
             }
             else
             {
@@ -809,6 +817,8 @@ namespace Jaltetor.TechWriter
                 mSaveProjectAsItem.Enabled = true;
                 mSaveProjectItem.Enabled = true;
                 mCloseProjectItem.Enabled = true;
+                mImportItem.Enabled = true;
+                mExportItem.Enabled = true;
 
                 if (mProject.Sources.Count == 0)
                 {
@@ -818,6 +828,7 @@ namespace Jaltetor.TechWriter
 
                     if (mMainTabs.TabPages.Count > 1)
                     {
+                        mMainTabs.SelectedTab = mSourcePage;
                         for (int i = mMainTabs.TabPages.Count - 1; i >= 0; i--)
                         {
                             TabPage page = mMainTabs.TabPages[i];

@@ -71,7 +71,7 @@ namespace Jaltetor.TechWriter.Tests
 			project.Save(file);
 			TestHost.RunUI(delegate
 			{
-				using (DialogDriver dialogs = new DialogDriver("Try", "OK"))
+				using (DialogDriver dialogs = new DialogDriver("Try", "OK", "No", "OK", "Yes", "Cancel"))
 				using (MainForm window = new MainForm(file))
 				{
 					Assert.Contains("created with a newer version", dialogs.All);
@@ -81,6 +81,34 @@ namespace Jaltetor.TechWriter.Tests
 					Assert.Equal(file, Properties.Settings.Default.RecentProject0);
 					TabControl tabs = (TabControl)window.Controls.Find("mMainTabs", true)[0];
 					Assert.Equal(5, tabs.TabPages.Count);
+
+					// Closing leaves nothing to build, import or export.
+					TestHost.Part<ToolStripItem>(window, "mCloseProjectItem").PerformClick();
+					Assert.Equal("TechWriter for Databases (TRIAL)", window.Text);
+					foreach (string item in new[] { "mBuildMenu", "mBarBuild", "mImportItem", "mExportItem" })
+					{
+						Assert.False(TestHost.Part<ToolStripItem>(window, item).Enabled, item);
+					}
+
+					// A new project after another tab was in use shows the Databases page alone.
+					TestHost.Part<ToolStripMenuItem>(window, "mRecentProjectsItem").DropDownItems[0].PerformClick();
+					Assert.True(TestHost.Part<ToolStripItem>(window, "mBuildMenu").Enabled);
+					window.Show();
+					tabs.SelectedIndex = 3;
+					Application.DoEvents();
+					window.Controls.Find("mIncludeDataType", true)[0].Focus();
+					Application.DoEvents();
+					TestHost.Part<ToolStripItem>(window, "mNewProjectItem").PerformClick();
+					Application.DoEvents();
+					Assert.Equal("Databases", ((TabPage)Assert.Single(tabs.TabPages)).Text);
+					Assert.Equal(0, tabs.SelectedIndex);
+
+					// Cancelling the save that closing asked for keeps the project open.
+					window.UpdateProject();
+					TestHost.Part<ToolStripItem>(window, "mCloseProjectItem").PerformClick();
+					Assert.Contains("Save", dialogs.Seen[dialogs.Seen.Count - 1]);
+					Assert.Equal("(Untitled)* - TechWriter for Databases (TRIAL)", window.Text);
+					Assert.Equal(6, dialogs.Seen.Count);
 				}
 			});
 		}

@@ -51,6 +51,14 @@ namespace Jaltetor.TechWriter.Tests
 			get { return StandInFactory.DatabaseFolder; }
 		}
 
+		/// <summary>
+		/// The main window's part (menu item, dialog, control) that the field of that name holds.
+		/// </summary>
+		public static T Part<T>(MainForm window, string name)
+		{
+			return (T)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+		}
+
 		public static string NewFolder()
 		{
 			string folder = Path.Combine(Path.GetTempPath(), "techwriter-tests-" + Guid.NewGuid().ToString("N"));
