@@ -298,7 +298,7 @@ namespace Jaltetor.TechWriter
                 if (itemToRemove != null)
                 {
                     itemToRemove.Remove();
-                    this.mGrid.Rows.Remove(row);
+                    ((SortableBindingList<AnnotationGridItem>)this.mGrid.DataSource).Remove(itemToRemove);
 
                     this.UpdateProject();
                 }
@@ -347,7 +347,7 @@ namespace Jaltetor.TechWriter
                         // dialog or a false result keeps it.
                         if (itemToRemove.RemapTo(dlg.CorrectItem))
                         {
-                            this.mGrid.Rows.Remove(row);
+                            ((SortableBindingList<AnnotationGridItem>)this.mGrid.DataSource).Remove(itemToRemove);
                             this.UpdateProject();
                         }
                     }

@@ -95,6 +95,7 @@ namespace Jaltetor.TechWriter
 		public void Remove()
 		{
 			mList.Remove(mAnnotation);
+			(mSource == null ? mProject.Annotations : mSource.Annotations).Remove(mAnnotation);
 		}
 
 		/// <summary>

@@ -427,7 +427,7 @@ namespace Jaltetor.TechWriter
                 {
                     mProject.Outputs.Add(wizard.Output);
                     Rebind();
-                    UpdateUI();
+                    UpdateProject();
                 }
                 else
                 {
@@ -1367,6 +1367,7 @@ namespace Jaltetor.TechWriter
                 try
                 {
                     Annotation.Import(mProject, mImportFileDialog.FileName);
+                    UpdateProject();
                     if (mMainTabs.SelectedTab == mAnnotatePage)
                     {
                         mAnnotateTab.Bind(mProject);

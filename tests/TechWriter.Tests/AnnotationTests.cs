@@ -25,6 +25,20 @@ namespace Jaltetor.TechWriter.Tests
 			Assert.StartsWith("Source,Type,Item,Text\r\n", File.ReadAllText(file));
 			Assert.Equal("Every order, \"quoted\", on\ntwo lines.", Assert.Single(other.Annotations).Text);
 			Assert.Equal("Whose orders", Assert.Single(other.Sources[0].Annotations).Text);
+
+			// Imported through the main window, the texts count as a change to save.
+			string saved = Path.Combine(TestHost.NewFolder(), "Other.dbwriter");
+			ProjectTests.SampleProject().Save(saved);
+			TestHost.RunUI(delegate
+			{
+				using (DialogDriver dialogs = new DialogDriver("Try", "Open"))
+				using (MainForm window = new MainForm(saved))
+				{
+					TestHost.Part<OpenFileDialog>(window, "mImportFileDialog").FileName = file;
+					TestHost.Part<ToolStripItem>(window, "mImportItem").PerformClick();
+					Assert.Equal("Other* - TechWriter for Databases (TRIAL)", window.Text);
+				}
+			});
 		}
 
 		[Theory]
@@ -61,9 +75,19 @@ namespace Jaltetor.TechWriter.Tests
 					Assert.Contains("mismatched annotations", dialogs.All);
 					Assert.Equal("Annotations", ((TabControl)window.Controls.Find("mMainTabs", true)[0]).SelectedTab.Text);
 					Assert.Equal("Items for the annotations listed below could not be found.", window.Controls.Find("mGridHeading", true)[0].Text);
-					Assert.Equal(2, ((DataGridView)window.Controls.Find("mGrid", true)[1]).Rows.Count);
+					DataGridView grid = (DataGridView)window.Controls.Find("mGrid", true)[1];
+					Assert.Equal(2, grid.Rows.Count);
+
+					// Removing the first leaves the other listed, and out of the saved project.
+					window.Show();
+					((Button)grid.Parent.Controls.Find("mRemoveButton", false)[0]).PerformClick();
+					Assert.Equal("Orders.Gone", Assert.Single(((IList<AnnotationGridItem>)grid.DataSource)).Item);
+					Assert.Equal(1, grid.Rows.Count);
+					Assert.Equal("Orders.Gone", grid.Rows[0].Cells["mItem"].Value);
+					TestHost.Part<ToolStripItem>(window, "mSaveProjectItem").PerformClick();
 				}
 			});
+			Assert.Null(Annotation.Find(DatabaseProject.Open(project.Path).Sources[0].Annotations, "Table", "OldOrders"));
 
 			source.Load(project);
 			List<Annotation> mismatched = source.GetMismatchedAnnotations();

@@ -176,6 +176,18 @@ namespace Jaltetor.TechWriter.Tests
 					name.Text = " ";
 					Assert.False(wizard.CurrentPage.IsValid(true));
 				}
+
+				// Building a project that has no output asks for one, and the project keeps it.
+				DatabaseProject saved = ProjectTests.SampleProject();
+				saved.Save(Path.Combine(TestHost.NewFolder(), "Sales.dbwriter"));
+				using (DialogDriver dialogs = new DialogDriver("Try", "Finish", "Yes", "OK"))
+				using (MainForm window = new MainForm(saved.Path))
+				{
+					window.Show();
+					TestHost.Part<Button>(window, "mBuildButton").PerformClick();
+					Assert.Equal("Sales* - TechWriter for Databases (TRIAL)", window.Text);
+					Assert.True(File.Exists(Path.Combine(saved.OutputPath, "Sales.pdf")), dialogs.All);
+				}
 			});
 		}
 	}
