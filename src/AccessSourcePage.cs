@@ -203,7 +203,6 @@ namespace Jaltetor.TechWriter
 			this.Size = new System.Drawing.Size(424, 246);
 			this.Summary = "Select the Access database file and specify optional security settings.";
 			this.Load += new System.EventHandler(this.AccessSourcePage_Load);
-			this.Resize += new System.EventHandler(this.AccessSourcePage_Resize);
 			this.ResumeLayout(false);
 			this.PerformLayout();
 
@@ -223,6 +222,9 @@ namespace Jaltetor.TechWriter
 			mOriginalWidth = this.Width;
 			mOriginalFileWidth = mAccessFile.Width;
 			mOriginalSelectLeft = mAccessSelectButton.Left;
+			// Subscribed once the original layout is known: scaling during InitializeComponent
+			// would otherwise move the controls from positions not yet recorded.
+			this.Resize += new System.EventHandler(this.AccessSourcePage_Resize);
 		}
 		#endregion
 

@@ -114,7 +114,6 @@ namespace Jaltetor.TechWriter {
 			this.Name = "AddOutputPage";
 			this.Size = new System.Drawing.Size(446, 221);
 			this.Summary = "Select the type of output you wish to add from the list.";
-			this.Resize += new System.EventHandler(this.AddOutputPage_Resize);
 			this.mBottomPanel.ResumeLayout(false);
 			this.mBottomPanel.PerformLayout();
 			this.ResumeLayout(false);
@@ -137,6 +136,9 @@ namespace Jaltetor.TechWriter {
             mOriginalItemListWidth = mItemList.Width;
             mOriginalDescriptionWidth = mDescription.Width;
             mOriginalNameWidth = mName.Width;
+            // Subscribed once the original layout is known: scaling during InitializeComponent
+            // would otherwise move the controls from positions not yet recorded.
+            this.Resize += new System.EventHandler(this.AddOutputPage_Resize);
             // The item key is the OutputType member name, which ItemType parses back, so keys must
             // match enum names exactly.
             mItemList.Items.Add( OutputType.Pdf.ToString(), "PDF Document", 1 );

@@ -89,7 +89,6 @@ namespace Jaltetor.TechWriter
             this.Name = "AddSourcePage";
             this.Size = new System.Drawing.Size(446, 221);
             this.Summary = "Select the type of database you wish to add from the list.";
-            this.Resize += new System.EventHandler(this.AddDatabasePage_Resize);
             this.mBottomPanel.ResumeLayout(false);
             this.mBottomPanel.PerformLayout();
             this.ResumeLayout(false);
@@ -133,6 +132,9 @@ namespace Jaltetor.TechWriter
             this.mOriginalItemListHeight = this.mItemList.Height;
             this.mOriginalItemListWidth = this.mItemList.Width;
             this.mOriginalDescriptionWidth = this.mDescription.Width;
+            // Subscribed once the original layout is known: scaling during InitializeComponent
+            // would otherwise move the controls from positions not yet recorded.
+            this.Resize += new System.EventHandler(this.AddDatabasePage_Resize);
 
             // set the heading and summary
             this.Heading = "Add a Database Source";

@@ -29,6 +29,9 @@ namespace Jaltetor.TechWriter
             this.mOriginalColumnOptionBoxWidth = this.mColumnOptionBox.Width;
             this.mOriginalViewOptionBoxWidth = this.mViewOptionBox.Width;
             this.mOriginalProcedureOptionBoxWidth = this.mProcedureOptionBox.Width;
+            // Subscribed once the original layout is known: scaling during InitializeComponent
+            // would otherwise move the controls from positions not yet recorded.
+            this.Resize += new System.EventHandler(this.OptionsTab_Resize);
         }
 
         #endregion
@@ -472,7 +475,6 @@ namespace Jaltetor.TechWriter
             this.Controls.Add(this.mTableOptionBox);
             this.Name = "DatabaseOptionsTab";
             this.Size = new System.Drawing.Size(640, 339);
-            this.Resize += new System.EventHandler(this.OptionsTab_Resize);
             this.mColumnOptionBox.ResumeLayout(false);
             this.mColumnOptionBox.PerformLayout();
             this.mTableOptionBox.ResumeLayout(false);

@@ -18,6 +18,9 @@ namespace Jaltetor.TechWriter
             mOriginalWidth = Width;
             mOriginalHeight = Height;
             mOriginalBoxWidth = mFileName.Width;
+            // Subscribed once the original layout is known: scaling during InitializeComponent
+            // would otherwise move the controls from positions not yet recorded.
+            this.Resize += new EventHandler(this.PdfGroup_Resize);
         }
 
         public void Bind(DocBookOutput output)
@@ -124,7 +127,6 @@ namespace Jaltetor.TechWriter
             this.Controls.Add(this.mFileLabel);
             this.Name = "DocBookGroup";
             this.Size = new Size(304, 184);
-            this.Resize += new EventHandler(this.PdfGroup_Resize);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

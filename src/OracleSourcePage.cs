@@ -19,6 +19,9 @@ namespace Jaltetor.TechWriter
             mOriginalHeight = Height;
             mOriginalWidth = Width;
             mOriginalDataSourceWidth = mDataSource.Width;
+            // Subscribed once the original layout is known: scaling during InitializeComponent
+            // would otherwise move the controls from positions not yet recorded.
+            this.Resize += new EventHandler(this.OracleSourcePage_Resize);
         }
 
         public override void Bind(Source source)
@@ -219,7 +222,6 @@ namespace Jaltetor.TechWriter
             this.Size = new Size(386, 182);
             this.Summary = "Specify the Oracle data source and security settings.";
             this.Load += new EventHandler(this.OracleSourcePage_Load);
-            this.Resize += new EventHandler(this.OracleSourcePage_Resize);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -262,6 +262,8 @@ namespace Jaltetor.TechWriter
 			// 
 			// OutputTab
 			// 
+			this.AutoScaleDimensions = new SizeF(6F, 13F);
+			this.AutoScaleMode = AutoScaleMode.Font;
 			this.Controls.Add(this.mGroupBox);
 			this.Controls.Add(this.mRemoveButton);
 			this.Controls.Add(this.mAddButton);

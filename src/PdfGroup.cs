@@ -25,6 +25,9 @@ namespace Jaltetor.TechWriter
 
 			this.mOriginalWidth = this.Width;
 			this.mOriginalBoxWidth = this.mFileName.Width;
+			// Subscribed once the original layout is known: scaling during InitializeComponent
+			// would otherwise move the controls from positions not yet recorded.
+			this.Resize += new EventHandler(this.PdfGroup_Resize);
 		}
 
 		protected override void Dispose(bool disposing)
@@ -65,7 +68,6 @@ namespace Jaltetor.TechWriter
 			this.Controls.Add(this.mFileLabel);
 			this.Name = "PdfGroup";
 			this.Size = new Size(307, 211);
-			this.Resize += new EventHandler(this.PdfGroup_Resize);
 			this.ResumeLayout(false);
 			this.PerformLayout();
 		}

@@ -26,6 +26,9 @@ namespace Jaltetor.TechWriter
             this.mOriginalWidth = this.Width;
             this.mOriginalHeight = this.Height;
             this.mOriginalBoxWidth = this.mFileName.Width;
+            // Subscribed once the original layout is known: scaling during InitializeComponent
+            // would otherwise move the controls from positions not yet recorded.
+            this.Resize += new EventHandler(this.RtfGroup_Resize);
         }
 
         protected override void Dispose(bool disposing)
@@ -67,7 +70,6 @@ namespace Jaltetor.TechWriter
             this.Controls.Add(this.mFileLabel);
             this.Name = "RtfGroup";
             this.Size = new Size(307, 211);
-            this.Resize += new EventHandler(this.RtfGroup_Resize);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -174,6 +174,8 @@ namespace Jaltetor.TechWriter
 			// 
 			// SourceTab
 			// 
+			this.AutoScaleDimensions = new SizeF(6F, 13F);
+			this.AutoScaleMode = AutoScaleMode.Font;
 			this.Controls.Add(this.mRemoveButton);
 			this.Controls.Add(this.mEditButton);
 			this.Controls.Add(this.mAddButton);

@@ -23,6 +23,9 @@ namespace Jaltetor.TechWriter
             mOriginalHeight = Height;
             mOriginalWidth = Width;
             mOriginalNameWidth = mServerName.Width;
+            // Subscribed once the original layout is known: scaling during InitializeComponent
+            // would otherwise move the controls from positions not yet recorded.
+            this.Resize += new EventHandler(this.SqlServerSourcePage_Resize);
         }
 
         public override void Bind(Source source)
@@ -286,7 +289,6 @@ namespace Jaltetor.TechWriter
             this.Size = new Size(392, 236);
             this.Summary = "Specify the SQL server, database and security settings.";
             this.Load += new EventHandler(this.SqlServerSourcePage_Load);
-            this.Resize += new EventHandler(this.SqlServerSourcePage_Resize);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -204,7 +204,7 @@ namespace Jaltetor.TechWriter
 			// 
 			this.mPagePanel.Dock = DockStyle.Fill;
 			this.mPagePanel.Name = "mPagePanel";
-			this.mPagePanel.Padding = new Padding(8);
+			this.mPagePanel.Padding = new Padding(8, 0, 8, 0);
 			// 
 			// mButtonPanel
 			// 

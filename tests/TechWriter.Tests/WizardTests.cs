@@ -13,6 +13,17 @@ namespace Jaltetor.TechWriter.Tests
 			page.Controls.Find(field, true)[0].Text = text;
 		}
 
+		/// <summary>
+		/// Every control the page shows lies inside it, where it can be clicked.
+		/// </summary>
+		private static void AssertInside(Control page)
+		{
+			foreach (Control control in page.Controls)
+			{
+				Assert.True(!control.Visible || page.ClientRectangle.Contains(control.Bounds), control.Name + " " + control.Bounds + " outside " + page.ClientRectangle);
+			}
+		}
+
 		[Fact]
 		public void AddSourceWizardStepsThroughItsPages()
 		{
@@ -24,10 +35,12 @@ namespace Jaltetor.TechWriter.Tests
 					wizard.Show();
 					Assert.IsType<AddSourcePage>(wizard.CurrentPage);
 					Assert.True(wizard.FirstPage);
+					AssertInside(wizard.CurrentPage);
 
 					wizard.OnPageNext();
 					Assert.IsType<AccessSourcePage>(wizard.CurrentPage);
 					Assert.False(wizard.FirstPage);
+					AssertInside(wizard.CurrentPage);
 					Assert.False(wizard.CurrentPage.IsValid(true));
 					Type(wizard.CurrentPage, "mAccessFile", "/nowhere/missing.mdb");
 					Assert.False(wizard.CurrentPage.IsValid(true));
@@ -73,6 +86,7 @@ namespace Jaltetor.TechWriter.Tests
 					types.Items[1].Selected = true;
 					wizard.OnPageNext();
 					Assert.IsType<SqlServerSourcePage>(wizard.CurrentPage);
+					AssertInside(wizard.CurrentPage);
 					Assert.False(wizard.CurrentPage.IsValid(true));
 					Type(wizard.CurrentPage, "mServerName", "localhost");
 					Assert.False(wizard.CurrentPage.IsValid(true));
