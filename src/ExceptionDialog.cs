@@ -140,6 +140,10 @@ namespace Jaltetor.TechWriter
 			{
 				// The service has an exception that is not handled.  Continue to shut down the application.
 			}
+			catch (System.Net.WebException)
+			{
+				// The service can't be reached.  Continue to shut down the application.
+			}
 			finally
 			{
 				Cursor = DefaultCursor;

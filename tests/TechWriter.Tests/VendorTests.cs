@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Windows.Forms;
 using Jaltetor.TechWriter.Common;
 using Xunit;
 
@@ -75,6 +76,25 @@ namespace Jaltetor.TechWriter.Tests
 			Assert.Contains("SendExceptionCategory: InvalidOperationException", log);
 			Assert.Contains("ACrashReportReachesTheService", log);
 			Assert.Contains("Your error report was received", seen);
+
+			// With the service out of reach, sending still closes the dialog, and nothing else opens.
+			TestHost.PointServicesAt(1);
+			try
+			{
+				TestHost.RunUI(delegate
+				{
+					using (DialogDriver dialogs = new DialogDriver("Send Error Report", "(close)", "(close)"))
+					using (ExceptionDialog dialog = new ExceptionDialog(new InvalidOperationException("Something broke.")))
+					{
+						Assert.Equal(DialogResult.OK, dialog.ShowDialog());
+						Assert.Single(dialogs.Seen);
+					}
+				});
+			}
+			finally
+			{
+				TestHost.PointServicesAt(new Uri(TestHost.Services.BaseUrl).Port);
+			}
 		}
 
 		[Fact]
