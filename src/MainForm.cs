@@ -1278,6 +1278,10 @@ namespace Jaltetor.TechWriter
                         if (result == DialogResult.Yes)
                         {
                             SaveProject();
+                            if (mProject.IsDirty)
+                            {
+                                return;
+                            }
                         }
                     }
 

@@ -31,6 +31,20 @@ namespace Jaltetor.TechWriter.Tests
 			Assert.Contains("Version 7.1.0 Build 12 of TechWriter for Databases is now available.", CheckForUpdates("TW07DBE 7.1.0 12 update.txt\n", "No"));
 			Assert.Contains("There are no new updates at this time.", CheckForUpdates("TW07DBE 7.0.0 0 update.txt\n", "OK"));
 			Assert.Contains("There are no new updates at this time.", CheckForUpdates("OTHER 9.0.0 0 update.txt\n", "OK"));
+
+			// Cancelling the save that updating asked for keeps the program and the project.
+			File.WriteAllText(Path.Combine(TestHost.ServicesFolder, "releases.txt"), "TW07DBE 7.1.0 12 update.txt\n");
+			TestHost.RunUI(delegate
+			{
+				using (DialogDriver dialogs = new DialogDriver("Try", "Yes", "Yes", "Cancel", "OK"))
+				using (MainForm window = new MainForm())
+				{
+					window.UpdateProject();
+					window.CheckForUpdates(false);
+					Assert.Equal(4, dialogs.Seen.Count);
+					Assert.Equal("(Untitled)* - TechWriter for Databases (TRIAL)", window.Text);
+				}
+			});
 		}
 
 		[Fact]
