@@ -66,9 +66,18 @@ namespace Jaltetor.TechWriter
 				else if (arg.StartsWith("/updatedby:"))
 				{
 					Thread.Sleep(500);
-					// 11 is the length of "/updatedby:", so only the path remains. File.Delete
-					// throws if the file is still in use.
-					File.Delete(arg.Substring(11));
+					// 11 is the length of "/updatedby:", so only the path remains. A file still in
+					// use is left behind and the program starts.
+					try
+					{
+						File.Delete(arg.Substring(11));
+					}
+					catch (IOException)
+					{
+					}
+					catch (UnauthorizedAccessException)
+					{
+					}
 				}
 				else
 				{
