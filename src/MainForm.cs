@@ -404,6 +404,10 @@ namespace Jaltetor.TechWriter
                 if (diaRS == DialogResult.Yes)
                 {
                     SaveProjectAs();
+                    if (mProject.Name == null)
+                    {
+                        return;
+                    }
                 }
                 else
                 {
@@ -495,6 +499,10 @@ namespace Jaltetor.TechWriter
                 if (diaRS == DialogResult.Yes)
                 {
                     SaveProjectAs();
+                    if (mProject.Name == null)
+                    {
+                        return;
+                    }
                 }
                 else
                 {
