@@ -1293,14 +1293,14 @@ namespace Jaltetor.TechWriter
                         }
                     }
 
-                    string exeName = "ProductUpdater.exe";
+                    string exeName = Path.Combine(Application.StartupPath, "ProductUpdater.exe");
                     if (!System.IO.File.Exists(exeName))
                     {
-                        exeName = "..\\..\\..\\ProductUpdater\\bin\\Debug\\ProductUpdater.exe";
+                        exeName = Path.Combine(Application.StartupPath, "..\\..\\..\\ProductUpdater\\bin\\Debug\\ProductUpdater.exe");
                     }
                     if (!System.IO.File.Exists(exeName))
                     {
-                        exeName = "..\\..\\..\\ProductUpdater\\bin\\Release\\ProductUpdater.exe";
+                        exeName = Path.Combine(Application.StartupPath, "..\\..\\..\\ProductUpdater\\bin\\Release\\ProductUpdater.exe");
                     }
                     if (!System.IO.File.Exists(exeName))
                     {
