@@ -351,6 +351,7 @@ namespace Jaltetor.TechWriter
                             this.UpdateProject();
                         }
                     }
+                    dlg.Dispose();
                 }
             }
         }
