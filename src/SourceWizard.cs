@@ -43,6 +43,8 @@ namespace Jaltetor.TechWriter
         {
             mSettings = settings;
             mAddSourcePage.Bind(sources);
+            if (mSource != null)
+                mVerifyConnectionPage.Bind(mSettings, mSource);
         }
 
         public SourceWizard()
@@ -128,6 +130,7 @@ namespace Jaltetor.TechWriter
 
                 if (excluded.Count > 0)
                 {
+                    mDependentIndex = -1;
                     mDependenciesPage.Bind(excluded);                  
                 }
                 else
