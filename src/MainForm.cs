@@ -688,6 +688,10 @@ namespace Jaltetor.TechWriter
             {
                 MessageBox.Show(e.Message, "Unable to save project", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
+            catch (UnauthorizedAccessException e)
+            {
+                MessageBox.Show(e.Message, "Unable to save project", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         private void SaveProjectAs()
@@ -710,6 +714,10 @@ namespace Jaltetor.TechWriter
                 }
             }
             catch (IOException e)
+            {
+                MessageBox.Show(e.Message, "Unable to save project", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            catch (UnauthorizedAccessException e)
             {
                 MessageBox.Show(e.Message, "Unable to save project", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }

@@ -72,7 +72,7 @@ namespace Jaltetor.TechWriter.Tests
 			project.Save(file);
 			TestHost.RunUI(delegate
 			{
-				using (DialogDriver dialogs = new DialogDriver("Try", "OK", "No", "OK", "Yes", "Cancel"))
+				using (DialogDriver dialogs = new DialogDriver("Try", "OK", "No", "OK", "Yes", "Cancel", "Save", "OK"))
 				using (MainForm window = new MainForm(file))
 				{
 					Assert.Contains("created with a newer version", dialogs.All);
@@ -118,6 +118,12 @@ namespace Jaltetor.TechWriter.Tests
 					Assert.Contains("Save", dialogs.Seen[dialogs.Seen.Count - 1]);
 					Assert.Equal("(Untitled)* - TechWriter for Databases (TRIAL)", window.Text);
 					Assert.Equal(6, dialogs.Seen.Count);
+
+					// Saving where the project can't be written says so and keeps it open.
+					TestHost.Part<SaveFileDialog>(window, "mSaveFileDialog").FileName = "/sys/Sales.dbwriter";
+					TestHost.Part<ToolStripItem>(window, "mSaveProjectAsItem").PerformClick();
+					Assert.Contains("Access to the path", dialogs.Seen[7]);
+					Assert.Equal("(Untitled)* - TechWriter for Databases (TRIAL)", window.Text);
 				}
 			});
 		}
