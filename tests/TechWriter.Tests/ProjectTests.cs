@@ -78,9 +78,9 @@ namespace Jaltetor.TechWriter.Tests
 					Assert.Contains("created with a newer version", dialogs.All);
 					Assert.Equal("Newer - TechWriter for Databases (TRIAL)", window.Text);
 					// Each option counts as a change, the related views and referenced tables too.
+					ISettings opened = TestHost.Part<ISettings>(window, "mProject");
 					foreach (string option in new[] { "mIncludeTableViews", "mIncludeViewTables" })
 					{
-						ISettings opened = TestHost.Part<ISettings>(window, "mProject");
 						opened.IsDirty = false;
 						typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window.Controls.Find(option, true)[0], new object[] { System.EventArgs.Empty });
 						Assert.True(opened.IsDirty, option);

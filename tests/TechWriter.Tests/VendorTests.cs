@@ -50,10 +50,21 @@ namespace Jaltetor.TechWriter.Tests
 		[Fact]
 		public void WithNoServerTheUpdateCheckSaysSo()
 		{
+			WithoutServices(delegate
+			{
+				Assert.Contains("Unable to check server for updates at this time", CheckForUpdates("", "OK"));
+			});
+		}
+
+		/// <summary>
+		/// Runs the code with the services' settings pointing where nothing listens.
+		/// </summary>
+		private static void WithoutServices(Action code)
+		{
 			TestHost.PointServicesAt(1);
 			try
 			{
-				Assert.Contains("Unable to check server for updates at this time", CheckForUpdates("", "OK"));
+				code();
 			}
 			finally
 			{
@@ -92,8 +103,7 @@ namespace Jaltetor.TechWriter.Tests
 			Assert.Contains("Your error report was received", seen);
 
 			// With the service out of reach, sending still closes the dialog, and nothing else opens.
-			TestHost.PointServicesAt(1);
-			try
+			WithoutServices(delegate
 			{
 				TestHost.RunUI(delegate
 				{
@@ -104,11 +114,7 @@ namespace Jaltetor.TechWriter.Tests
 						Assert.Single(dialogs.Seen);
 					}
 				});
-			}
-			finally
-			{
-				TestHost.PointServicesAt(new Uri(TestHost.Services.BaseUrl).Port);
-			}
+			});
 		}
 
 		[Fact]
