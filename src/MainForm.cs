@@ -1375,7 +1375,18 @@ namespace Jaltetor.TechWriter
             DialogResult result = mExportFileDialog.ShowDialog();
             if (result != DialogResult.Cancel)
             {
-                Annotation.Export(mProject, mExportFileDialog.FileName);
+                try
+                {
+                    Annotation.Export(mProject, mExportFileDialog.FileName);
+                }
+                catch (IOException ex)
+                {
+                    MessageBox.Show(ex.Message);
+                }
+                catch (UnauthorizedAccessException ex)
+                {
+                    MessageBox.Show(ex.Message);
+                }
             }
         }
 

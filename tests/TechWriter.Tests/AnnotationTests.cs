@@ -31,11 +31,17 @@ namespace Jaltetor.TechWriter.Tests
 			ProjectTests.SampleProject().Save(saved);
 			TestHost.RunUI(delegate
 			{
-				using (DialogDriver dialogs = new DialogDriver("Try", "Open"))
+				using (DialogDriver dialogs = new DialogDriver("Try", "Open", "Save", "OK"))
 				using (MainForm window = new MainForm(saved))
 				{
 					TestHost.Part<OpenFileDialog>(window, "mImportFileDialog").FileName = file;
 					TestHost.Part<ToolStripItem>(window, "mImportItem").PerformClick();
+					Assert.Equal("Other* - TechWriter for Databases (TRIAL)", window.Text);
+
+					// Exporting where the file can't be written says so and keeps the project open.
+					TestHost.Part<SaveFileDialog>(window, "mExportFileDialog").FileName = "/sys/annotations.csv";
+					TestHost.Part<ToolStripItem>(window, "mExportItem").PerformClick();
+					Assert.Contains("Access to the path", dialogs.Seen[3]);
 					Assert.Equal("Other* - TechWriter for Databases (TRIAL)", window.Text);
 				}
 			});
