@@ -452,7 +452,7 @@ namespace Jaltetor.TechWriter
                     {
                         Directory.CreateDirectory(mProject.OutputPath);
                     }
-                    catch (IOException e)
+                    catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
                     {
                         string message = "TechWriter was unable to create your output path due to the following system error: \n\n"
                             + e.Message + "\n\nThis problem is usually caused by an invalid Output Path. Please update your\nOutput Path and try the build again.";
@@ -532,7 +532,7 @@ namespace Jaltetor.TechWriter
                     {
                         Directory.CreateDirectory(mProject.OutputPath);
                     }
-                    catch (IOException e)
+                    catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
                     {
                         string message = "TechWriter was unable to create your output path due to the following system error: \n\n"
                             + e.Message + "\n\nThis problem is usually caused by an invalid Output Path. Please update your\nOutput Path and try the build again.";

@@ -304,7 +304,7 @@ namespace Jaltetor.TechWriter.Database
 				{
 					files.Add(output.Build(OutputPath, Name ?? "(Untitled)", Document));
 				}
-				catch (IOException e)
+				catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
 				{
 					throw new InvalidOperationException(string.Format("Unable to build {0}: {1}", output.Name, e.Message), e);
 				}

@@ -180,13 +180,23 @@ namespace Jaltetor.TechWriter.Tests
 				// Building a project that has no output asks for one, and the project keeps it.
 				DatabaseProject saved = ProjectTests.SampleProject();
 				saved.Save(Path.Combine(TestHost.NewFolder(), "Sales.dbwriter"));
-				using (DialogDriver dialogs = new DialogDriver("Try", "Finish", "Yes", "OK"))
+				using (DialogDriver dialogs = new DialogDriver("Try", "Finish", "Yes", "OK", "Yes", "OK", "OK"))
 				using (MainForm window = new MainForm(saved.Path))
 				{
 					window.Show();
 					TestHost.Part<Button>(window, "mBuildButton").PerformClick();
 					Assert.Equal("Sales* - TechWriter for Databases (TRIAL)", window.Text);
 					Assert.True(File.Exists(Path.Combine(saved.OutputPath, "Sales.pdf")), dialogs.All);
+
+					// An output folder that can't be created for lack of rights is reported, and the project stays open.
+					TestHost.Part<ISettings>(window, "mProject").OutputPath = "/sys/techwriter/Output";
+					TestHost.Part<Button>(window, "mBuildButton").PerformClick();
+					Assert.Contains("unable to create your output path", dialogs.Seen[5]);
+					Assert.Equal("Sales* - TechWriter for Databases (TRIAL)", window.Text);
+					// One that can't be written to is reported too.
+					TestHost.Part<ISettings>(window, "mProject").OutputPath = "/sys";
+					TestHost.Part<Button>(window, "mBuildButton").PerformClick();
+					Assert.Contains("Unable to build PDF File: Access to the path", dialogs.Seen[6]);
 				}
 			});
 		}
