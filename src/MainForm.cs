@@ -1408,6 +1408,10 @@ namespace Jaltetor.TechWriter
                 {
                     MessageBox.Show(ex.Message);
                 }
+                catch (UnauthorizedAccessException ex)
+                {
+                    MessageBox.Show(ex.Message);
+                }
             }
         }
 
