@@ -684,11 +684,7 @@ namespace Jaltetor.TechWriter
                 }
                 UpdateUI();
             }
-            catch (IOException e)
-            {
-                MessageBox.Show(e.Message, "Unable to save project", MessageBoxButtons.OK, MessageBoxIcon.Error);
-            }
-            catch (UnauthorizedAccessException e)
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
             {
                 MessageBox.Show(e.Message, "Unable to save project", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
@@ -713,11 +709,7 @@ namespace Jaltetor.TechWriter
                     UpdateUI();
                 }
             }
-            catch (IOException e)
-            {
-                MessageBox.Show(e.Message, "Unable to save project", MessageBoxButtons.OK, MessageBoxIcon.Error);
-            }
-            catch (UnauthorizedAccessException e)
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
             {
                 MessageBox.Show(e.Message, "Unable to save project", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
@@ -1379,11 +1371,7 @@ namespace Jaltetor.TechWriter
                 {
                     Annotation.Export(mProject, mExportFileDialog.FileName);
                 }
-                catch (IOException ex)
-                {
-                    MessageBox.Show(ex.Message);
-                }
-                catch (UnauthorizedAccessException ex)
+                catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
                 {
                     MessageBox.Show(ex.Message);
                 }
@@ -1404,11 +1392,7 @@ namespace Jaltetor.TechWriter
                         mAnnotateTab.Bind(mProject);
                     }
                 }
-                catch (IOException ex)
-                {
-                    MessageBox.Show(ex.Message);
-                }
-                catch (UnauthorizedAccessException ex)
+                catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
                 {
                     MessageBox.Show(ex.Message);
                 }

@@ -72,10 +72,7 @@ namespace Jaltetor.TechWriter
 					{
 						File.Delete(arg.Substring(11));
 					}
-					catch (IOException)
-					{
-					}
-					catch (UnauthorizedAccessException)
+					catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
 					{
 					}
 				}
