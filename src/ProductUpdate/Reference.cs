@@ -264,6 +264,9 @@ namespace Jaltetor.TechWriter.ProductUpdate
         }
     }
 
+    [GeneratedCode("System.Web.Services", "2.0.50727.42")]
+    public delegate void GetLatestVersionCompletedEventHandler(object sender, GetLatestVersionCompletedEventArgs e);
+
     [DesignerCategory("code")]
     [GeneratedCode("System.Web.Services", "2.0.50727.42")]
     [DebuggerStepThrough]
@@ -286,6 +289,9 @@ namespace Jaltetor.TechWriter.ProductUpdate
             }
         }
     }
+
+    [GeneratedCode("System.Web.Services", "2.0.50727.42")]
+    public delegate void GetLatestDownloadCompletedEventHandler(object sender, GetLatestDownloadCompletedEventArgs e);
 
     [GeneratedCode("System.Web.Services", "2.0.50727.42")]
     [DebuggerStepThrough]
