@@ -137,14 +137,14 @@ namespace Jaltetor.TechWriter
             this.Resize += new System.EventHandler(this.AddDatabasePage_Resize);
 
             // set the heading and summary
-            this.Heading = "Add a Database Source";
-            this.Summary = "Select the type of database you wish to add from the list.";
+            this.Heading = ProductConfiguration.AddSourceHeading;
+            this.Summary = ProductConfiguration.AddSourceSummary;
 
             // add item types
             System.Collections.Generic.Dictionary<string, string> itemTypes = ProductConfiguration.GetSourceItems();
             foreach (string key in itemTypes.Keys)
             {
-                this.mItemList.Items.Add(key, itemTypes[key], 0);
+                this.mItemList.Items.Add(key, itemTypes[key], ProductConfiguration.AddSourceImage);
             }
 
             // set the list label

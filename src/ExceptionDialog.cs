@@ -103,7 +103,7 @@ namespace Jaltetor.TechWriter
 			try
 			{
 				SendRequestType request = new SendRequestType();
-				request.SendProductCode = "TW07DBE";
+				request.SendProductCode = ProductConfiguration.ProductCode;
 				request.SendProductName = productName;
 				request.SendProductVersion = productVersion;
 				request.SendUserName = userName;

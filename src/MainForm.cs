@@ -160,14 +160,14 @@ namespace Jaltetor.TechWriter
             Assembly assembly = Assembly.GetExecutingAssembly();
 
             Text += " for Databases";
-            mSourcePage.Text = "Databases";
+            mSourcePage.Text = ProductConfiguration.SourceTabText;
 
-            mOpenFileDialog.Filter = "TechWriter database projects (*.dbwriter)|*.dbwriter";
-            mSaveFileDialog.Filter = "TechWriter database projects (*.dbwriter)|*.dbwriter";
+            mOpenFileDialog.Filter = ProductConfiguration.ProjectFilter;
+            mSaveFileDialog.Filter = ProductConfiguration.ProjectFilter;
 
-            mSourcePage.ImageIndex = 0;
+            mSourcePage.ImageIndex = ProductConfiguration.SourceTabImage;
 
-            Stream iconStream = assembly.GetManifestResourceStream("Jaltetor.TechWriter.Icons.DatabaseIcon.ico");
+            Stream iconStream = assembly.GetManifestResourceStream(ProductConfiguration.MainFormIcon);
             this.Icon = new System.Drawing.Icon(iconStream);
             iconStream.Close();
 
@@ -333,7 +333,7 @@ namespace Jaltetor.TechWriter
                 Thread.Sleep(200);
                 if (mSource != null)
                 {
-                    SetStatus(string.Format("Accessing {0} {1} and retrieving {1} information...", mSource.Name, "database"));
+                    SetStatus(string.Format("Accessing {0} {1} and retrieving {1} information...", mSource.Name, ProductConfiguration.SourceTypeText));
                 }
                 Application.DoEvents();
             }
@@ -624,8 +624,8 @@ namespace Jaltetor.TechWriter
                 }
                 catch (DataException e)
                 {
-                    DialogResult diaRs = MessageBox.Show(string.Format("Unable to open {0} {2}: {1}\n\nWould you like to work offline?", source.Name, e.Message, "database"),
-                        string.Format("{0} Unavailable", "Database"), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
+                    DialogResult diaRs = MessageBox.Show(string.Format("Unable to open {0} {2}: {1}\n\nWould you like to work offline?", source.Name, e.Message, ProductConfiguration.SourceTypeText),
+                        string.Format("{0} Unavailable", ProductConfiguration.SourceTypeLabel), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
                     if (diaRs == DialogResult.No)
                     {
                         mProject = null;
@@ -1092,7 +1092,7 @@ namespace Jaltetor.TechWriter
         #region Search
         private void mSearchItem_Click(object sender, EventArgs e)
         {
-            Help.ShowHelp(this, Application.StartupPath + @"\TechWriterDBE.chm",
+            Help.ShowHelp(this, Application.StartupPath + @"\" + ProductConfiguration.HelpFile,
                 HelpNavigator.Find, "");
         }
         #endregion
@@ -1100,7 +1100,7 @@ namespace Jaltetor.TechWriter
         #region Contents
         private void mContentsItem_Click(object sender, EventArgs e)
         {
-            Help.ShowHelp(this, Application.StartupPath + @"\TechWriterDBE.chm",
+            Help.ShowHelp(this, Application.StartupPath + @"\" + ProductConfiguration.HelpFile,
                 HelpNavigator.TableOfContents);
         }
         #endregion
@@ -1108,7 +1108,7 @@ namespace Jaltetor.TechWriter
         #region Index
         private void mIndexItem_Click(object sender, EventArgs e)
         {
-            Help.ShowHelp(this, Application.StartupPath + @"\TechWriterDBE.chm",
+            Help.ShowHelp(this, Application.StartupPath + @"\" + ProductConfiguration.HelpFile,
                 HelpNavigator.Index);
         }
         #endregion
@@ -1263,7 +1263,7 @@ namespace Jaltetor.TechWriter
                 {
                     UpdateDialog dialog = new UpdateDialog(string.Format("Version {0}.{1}.{2} Build {3} of TechWriter for {4}s is now available.",
                         response.GetLatestVersionMajor, response.GetLatestVersionMinor, response.GetLatestVersionRevision, response.GetLatestVersionBuild,
-                        "Database"), "Would you like to download and install the update?", true);
+                        ProductConfiguration.SourceTypeLabel), "Would you like to download and install the update?", true);
                     dialog.CheckForUpdates = (bool)Properties.Settings.Default["CheckForUpdates"];
                     var result = dialog.ShowDialog();
                     Properties.Settings.Default["CheckForUpdates"] = dialog.CheckForUpdates;
@@ -1308,7 +1308,7 @@ namespace Jaltetor.TechWriter
                     }
 
                     ProductUpdate.GetLatestDownloadRequestType downloadRequest = new ProductUpdate.GetLatestDownloadRequestType();
-                    downloadRequest.GetLatestDownloadProductCode = "TW07DBE";
+                    downloadRequest.GetLatestDownloadProductCode = ProductCode;
                     ProductUpdate.GetLatestDownloadResponseType downloadResponse = service.GetLatestDownload(downloadRequest);
                     if (downloadResponse.GetLatestDownloadSuccessful)
                     {

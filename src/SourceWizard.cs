@@ -36,7 +36,7 @@ namespace Jaltetor.TechWriter
             mEditSource = true;
             GoToSourcePage();
 
-            this.Text = String.Format("Modify {0} {1} Source", source.Name, "Database");
+            this.Text = String.Format("Modify {0} {1} Source", source.Name, ProductConfiguration.SourceTypeLabel);
         }
 
         public SourceWizard(ISettings settings, List<Source> sources) : this()
@@ -78,7 +78,7 @@ namespace Jaltetor.TechWriter
                 mVerifyConnectionPage.Bind(mSettings, mSource);
             }
 
-            this.Text = String.Format("Add New {0} Source", "Database");
+            this.Text = String.Format("Add New {0} Source", ProductConfiguration.SourceTypeLabel);
         }
 
         public override void OnPageBack()

@@ -32,7 +32,7 @@ namespace Jaltetor.TechWriter
 			Assembly a = Assembly.GetExecutingAssembly();
 			// The name must match the embedded resource exactly. Otherwise the stream is null and
 			// the Bitmap constructor throws.
-			Stream s = a.GetManifestResourceStream("Jaltetor.TechWriter.Icons.DatabaseWriterSplash.png");
+			Stream s = a.GetManifestResourceStream(ProductConfiguration.SplashImage);
 			mSplashPanel.BackgroundImage = new Bitmap(s);
 
 			mProduct = product;
