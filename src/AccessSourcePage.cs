@@ -325,7 +325,6 @@ namespace Jaltetor.TechWriter
 
 		private void AccessSourcePage_Resize(object sender, EventArgs e)
 		{
-			int currentHeight = this.Height;
 			int difference = (this.Width - mOriginalWidth);
 
 			mAccessFile.Width = mOriginalFileWidth + difference;

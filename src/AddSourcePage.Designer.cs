@@ -134,7 +134,7 @@ namespace Jaltetor.TechWriter
             this.mOriginalDescriptionWidth = this.mDescription.Width;
             // Subscribed once the original layout is known: scaling during InitializeComponent
             // would otherwise move the controls from positions not yet recorded.
-            this.Resize += new System.EventHandler(this.AddDatabasePage_Resize);
+            this.Resize += new System.EventHandler(this.AddSourcePage_Resize);
 
             // set the heading and summary
             this.Heading = ProductConfiguration.AddSourceHeading;
@@ -229,7 +229,7 @@ namespace Jaltetor.TechWriter
 
         #region Private Methods
 
-        private void AddDatabasePage_Resize(object sender, EventArgs e)
+        private void AddSourcePage_Resize(object sender, EventArgs e)
         {
             // determine the difference in height
             int differenceHeight = this.Height - this.mOriginalHeight;

@@ -334,20 +334,20 @@ namespace Jaltetor.TechWriter
         {
             foreach (DataGridViewRow row in this.mGrid.SelectedRows)
             {
-                AnnotationGridItem itemToRemove = row.DataBoundItem as AnnotationGridItem;
-                if (itemToRemove != null)
+                AnnotationGridItem itemToRemap = row.DataBoundItem as AnnotationGridItem;
+                if (itemToRemap != null)
                 {
                     RemapAnnotationDialog dlg = new RemapAnnotationDialog(
-                        itemToRemove);
+                        itemToRemap);
                     // A dialog opens for each selected row in turn.
                     DialogResult ret = dlg.ShowDialog();
                     if (ret == DialogResult.OK)
                     {
                         // The row leaves the grid only when RemapTo returns true; a cancelled
                         // dialog or a false result keeps it.
-                        if (itemToRemove.RemapTo(dlg.CorrectItem))
+                        if (itemToRemap.RemapTo(dlg.CorrectItem))
                         {
-                            ((SortableBindingList<AnnotationGridItem>)this.mGrid.DataSource).Remove(itemToRemove);
+                            ((SortableBindingList<AnnotationGridItem>)this.mGrid.DataSource).Remove(itemToRemap);
                             this.UpdateProject();
                         }
                     }

@@ -20,7 +20,7 @@ namespace Jaltetor.TechWriter
             mOriginalBoxWidth = mFileName.Width;
             // Subscribed once the original layout is known: scaling during InitializeComponent
             // would otherwise move the controls from positions not yet recorded.
-            this.Resize += new EventHandler(this.PdfGroup_Resize);
+            this.Resize += new EventHandler(this.DocBookGroup_Resize);
         }
 
         public void Bind(DocBookOutput output)
@@ -44,12 +44,11 @@ namespace Jaltetor.TechWriter
         /// Only the file name box stretches: at 404 wide instead of 304, it becomes 328 instead of
         /// 228.
         /// </summary>
-        private void PdfGroup_Resize(object sender, EventArgs e)
+        private void DocBookGroup_Resize(object sender, EventArgs e)
         {
-            int h = Height;
-            int w = Width - mOriginalWidth;
+            int cx = Width - mOriginalWidth;
 
-            mFileName.Width = mOriginalBoxWidth + w;
+            mFileName.Width = mOriginalBoxWidth + cx;
         }
 
         #region Designer

@@ -91,10 +91,9 @@ namespace Jaltetor.TechWriter
         /// </summary>
         private void OracleSourcePage_Resize(object sender, EventArgs e)
         {
-            int h = Height;
-            int w = Width - mOriginalWidth;
+            int cx = Width - mOriginalWidth;
 
-            mDataSource.Width = mOriginalDataSourceWidth + w;
+            mDataSource.Width = mOriginalDataSourceWidth + cx;
         }
 
         private void OracleSourcePage_Load(object sender, EventArgs e)
@@ -119,7 +118,7 @@ namespace Jaltetor.TechWriter
 
         private void InitializeComponent()
         {
-            this.mFileNameLabel = new Label();
+            this.mDataSourceLabel = new Label();
             this.mUserNameLabel = new Label();
             this.mPasswordLabel = new Label();
             this.mDataSource = new TextBox();
@@ -130,14 +129,14 @@ namespace Jaltetor.TechWriter
             this.mUseWindowsAuthentication = new RadioButton();
             this.SuspendLayout();
             // 
-            // mFileNameLabel
+            // mDataSourceLabel
             // 
-            this.mFileNameLabel.AutoSize = true;
-            this.mFileNameLabel.Location = new Point(12, 13);
-            this.mFileNameLabel.Name = "mFileNameLabel";
-            this.mFileNameLabel.Size = new Size(70, 13);
-            this.mFileNameLabel.TabIndex = 0;
-            this.mFileNameLabel.Text = "Data Source:";
+            this.mDataSourceLabel.AutoSize = true;
+            this.mDataSourceLabel.Location = new Point(12, 13);
+            this.mDataSourceLabel.Name = "mDataSourceLabel";
+            this.mDataSourceLabel.Size = new Size(70, 13);
+            this.mDataSourceLabel.TabIndex = 0;
+            this.mDataSourceLabel.Text = "Data Source:";
             // 
             // mUserNameLabel
             // 
@@ -212,7 +211,7 @@ namespace Jaltetor.TechWriter
             this.Controls.Add(this.mUseDatabaseAuthentication);
             this.Controls.Add(this.mUseWindowsAuthentication);
             this.Controls.Add(this.mPassword);
-            this.Controls.Add(this.mFileNameLabel);
+            this.Controls.Add(this.mDataSourceLabel);
             this.Controls.Add(this.mPasswordLabel);
             this.Controls.Add(this.mDataSource);
             this.Controls.Add(this.mUserNameLabel);
@@ -227,7 +226,7 @@ namespace Jaltetor.TechWriter
         }
 
         private IContainer components;
-        private Label mFileNameLabel;
+        private Label mDataSourceLabel;
         private Label mUserNameLabel;
         private Label mPasswordLabel;
         private TextBox mDataSource;

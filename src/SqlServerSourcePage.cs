@@ -120,11 +120,10 @@ namespace Jaltetor.TechWriter
         /// </summary>
         private void SqlServerSourcePage_Resize(object sender, EventArgs e)
         {
-            int h = Height;
-            int w = Width - mOriginalWidth;
+            int cx = Width - mOriginalWidth;
 
-            mServerName.Width = mOriginalNameWidth + w;
-            mDatabaseName.Width = mOriginalNameWidth + w;
+            mServerName.Width = mOriginalNameWidth + cx;
+            mDatabaseName.Width = mOriginalNameWidth + cx;
         }
 
         private void SqlServerSourcePage_Load(object sender, EventArgs e)
